@@ -1969,7 +1969,7 @@ namespace WelvaRix
             bool bErrExist = false;
             try
             {
-                using (var writer = new StreamWriter(outDir + "\\" + myFileName + ".txt"))
+                using (var writer = new StreamWriter(Path.Combine(outDir, myFileName + ".txt")))
                 {
                     writer.NewLine = "\n";
                     string val;

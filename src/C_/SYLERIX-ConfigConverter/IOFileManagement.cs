@@ -402,6 +402,7 @@ namespace WelvaRix {
                             hasConvertData = true;
                             ret = myConfigData[i].OutputConfigFile(myTempDir);
                             if (ret == true) {
+                                myErrLog = myConfigData[i].GetErrLog();
                                 if (gui == false) {
                                     break;
                                 }

@@ -80,6 +80,7 @@ namespace WelvaRix {
             if (outFile != null) {
                 ret = myConfigData.OutputConfigFile(outFile);
                 if (ret == true) {
+                    myErrLog = myConfigData.GetErrLog();
                     if (gui) {
                         MessageBox.Show(myConfigData.GetErrLog());
                     }
@@ -90,7 +91,7 @@ namespace WelvaRix {
                         String path = Path.GetDirectoryName(infoFile);
                         String header = Path.GetFileNameWithoutExtension(infoFile);
                         String ext = Path.GetExtension(infoFile);
-                        PrintDebugLog(path + @"\" + header + "_debug" + ext);
+                        PrintDebugLog(Path.Combine(path, header + "_debug" + ext));
                     }
                 }
             }
