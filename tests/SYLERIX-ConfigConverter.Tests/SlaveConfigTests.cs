@@ -126,6 +126,10 @@ namespace WelvaRix.Tests {
 
             String noSlave = Write("noslave.txt", "!", SET + "port-use 1 on", "hostname master");
             Assert.Equal(Resources.MessageNoConvertData, ErrorOf("SYLERIX2210", noSlave, PathOf("out.zip")));
+
+            // a slave config that can't be written: its name points into a folder that isn't there
+            String badName = Write("badname.txt", "switch select no/such/folder", SET + "port-use 1 on");
+            Assert.Equal(Resources.MessageOutputFileError, ErrorOf("SYLERIX2210", badName, PathOf("out.zip")));
             Assert.False(File.Exists(PathOf("out.zip")));
         }
 
