@@ -1076,7 +1076,7 @@ namespace WelvaRix
         /// </summary>
         private void ConvertMacAddressTableAgeingTime()
         {
-            ReplaceParameter(@"(?<FORWARD>mac-address-table ageing-time )(?<PARAM>\d+)(?<BACKWORD>.*)", Constants.MAC_ADDRESS_TABLE_AGEING_TIME.ToString(), true, ErrorInfo.LEVEL.INFO, ErrorInfo.TYPE.INFO_MAC_ADDRESS_TABLE_AGEING_TIME, new Conditional(this.IsExceedTime));
+            ReplaceParameter(@"(?<FORWARD>mac-address-table ageing-time )(?<PARAM>\d+)(?<BACKWARD>.*)", Constants.MAC_ADDRESS_TABLE_AGEING_TIME.ToString(), true, ErrorInfo.LEVEL.INFO, ErrorInfo.TYPE.INFO_MAC_ADDRESS_TABLE_AGEING_TIME, new Conditional(this.IsExceedTime));
         }
 
         /// <summary>

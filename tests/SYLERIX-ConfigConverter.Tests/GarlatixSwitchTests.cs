@@ -96,12 +96,12 @@ namespace WelvaRix.Tests {
             String[] reserved = { "0000.0000.0000", "0100.5e00.0000", "0100.5eff.ffff", "0180.c200.000f", "0180.c200.0020", "3333.0000.0001", "ffff.ffff.ffff", "zzzz.zzzz.zzzz" };
             String[] allowed = { "0100.5d00.0001", "0180.c200.0010", "0180.c200.0030", "00a0.de00.0001" };
             String[] toFix;
-            String config = ConvertConfig("SWR2310", out toFix, new[] { "mac-address-table ageing-time 500", "mac-address-table ageing-time 400" }
+            String config = ConvertConfig("SWR2310", out toFix, new[] { "mac-address-table ageing-time 500 vlan 1", "mac-address-table ageing-time 400" }
                 .Concat(reserved.Concat(allowed).Select(mac => "mac-address-table static " + mac + " forward ge3")).ToArray());
 
-            Assert.Equal(new[] { "mac-address-table ageing-time 400", "mac-address-table ageing-time 400" }
+            Assert.Equal(new[] { "mac-address-table ageing-time 400 vlan 1", "mac-address-table ageing-time 400" }
                 .Concat(allowed.Select(mac => "mac-address-table static " + mac + " forward port1.3")), config.Split('\n').Skip(2).Take(6));
-            Assert.Equal(new[] { "[INFO] (Line:1) mac-address-table ageing-time 500 : " + Resources.MessageErrorInfoMacAddressTableAgeingTime + " (500->400)" }
+            Assert.Equal(new[] { "[INFO] (Line:1) mac-address-table ageing-time 500 vlan 1 : " + Resources.MessageErrorInfoMacAddressTableAgeingTime + " (500->400)" }
                 .Concat(reserved.Select((mac, i) => String.Format("[ERROR] (Line:{0}) mac-address-table static {1} forward ge3 : {2}", i + 3, mac, Resources.MessageErrorInfoMacAddressTableStatic))), toFix);
         }
 
