@@ -131,6 +131,11 @@ namespace WelvaRix.Tests {
             String badName = Write("badname.txt", "switch select no/such/folder", SET + "port-use 1 on");
             Assert.Equal(Resources.MessageOutputFileError, ErrorOf("SYLERIX2210", badName, PathOf("out.zip")));
             Assert.False(File.Exists(PathOf("out.zip")));
+
+            // a zip that can't be written: its folder isn't there
+            String master = Write("master.txt", "switch select port1.1", SET + "port-use 1 on");
+            Assert.Equal(1, RunMain(out printed, "SYLERIX2210", master, PathOf("no/such/folder/out.zip")));
+            Assert.Equal(Resources.MessageOutputFileError, printed.Trim());
         }
 
         // a function record: id, parameter type, parameter size, then the parameters

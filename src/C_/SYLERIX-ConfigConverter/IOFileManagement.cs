@@ -460,9 +460,14 @@ namespace WelvaRix {
                         }
                         ZipFile.CreateFromDirectory(myTempDir, outFile, CompressionLevel.Optimal, false, Encoding.GetEncoding("shift_jis"));
                     } catch (UnauthorizedAccessException) {
-                        MessageBox.Show(Properties.Resources.MessageOutputFileError);
+                        ret = true;
+                        myErrLog = Properties.Resources.MessageOutputFileError;
                     } catch (IOException) {
-                        MessageBox.Show(Properties.Resources.MessageOutputFileError);
+                        ret = true;
+                        myErrLog = Properties.Resources.MessageOutputFileError;
+                    }
+                    if (ret == true && gui == true) {
+                        MessageBox.Show(myErrLog);
                     }
                 }
                 DeleteTempFolder();
