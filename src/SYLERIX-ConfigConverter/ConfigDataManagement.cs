@@ -372,7 +372,7 @@ namespace WelvaRix
             }
             if (time > Constants.AGING_TIME_CONVERT_MAX)
             {
-                time = (int)Constants.AGING_TIME_CONVERT_MAX;
+                time = Constants.AGING_TIME_CONVERT_MAX;
             }
             myMacAddressAgingTimer = time;
         }
@@ -1605,10 +1605,10 @@ namespace WelvaRix
                     break;
                 }
                 int posCurrent = posStart + cnt; // 内部テーブルで持っているデータのオフセット
-                int funcId = (int)Utility.byte2long(data, cnt + Constants.FUNCINFO_OFFSET_FUNCID);
-                int paramType = (int)Utility.byte2short(data, cnt + Constants.FUNCINFO_OFFSET_PARAMTYPE);
-                int paramNum = (int)Utility.byte2short(data, cnt + Constants.FUNCINFO_OFFSET_PARAMNUM);
-                int paramSize = (int)Utility.byte2short(data, cnt + Constants.FUNCINFO_OFFSET_PARAMSIZE);
+                int funcId = Utility.byte2long(data, cnt + Constants.FUNCINFO_OFFSET_FUNCID);
+                int paramType = Utility.byte2short(data, cnt + Constants.FUNCINFO_OFFSET_PARAMTYPE);
+                int paramNum = Utility.byte2short(data, cnt + Constants.FUNCINFO_OFFSET_PARAMNUM);
+                int paramSize = Utility.byte2short(data, cnt + Constants.FUNCINFO_OFFSET_PARAMSIZE);
                 cnt += Constants.FUNCINFO_SIZE;
                 if (cnt + paramNum * paramSize > data.Length)
                 {
@@ -2406,31 +2406,31 @@ namespace WelvaRix
         // PARAM_TYPE_INT
         private int GetType1Value(byte[] data, int pos)
         {
-            return (int)Utility.byte2long(data, pos + Constants.PARAMINFO_TYPE1_OFFSET_VALUE);
+            return Utility.byte2long(data, pos + Constants.PARAMINFO_TYPE1_OFFSET_VALUE);
         }
 
         // PARAM_TYPE_INT_ACTION
         private int GetType2Index0(byte[] data, int pos)
         {
-            return (int)Utility.byte2long(data, pos + Constants.PARAMINFO_TYPE2_OFFSET_INDEX0);
+            return Utility.byte2long(data, pos + Constants.PARAMINFO_TYPE2_OFFSET_INDEX0);
         }
         private int GetType2Value(byte[] data, int pos)
         {
-            return (int)Utility.byte2long(data, pos + Constants.PARAMINFO_TYPE2_OFFSET_VALUE);
+            return Utility.byte2long(data, pos + Constants.PARAMINFO_TYPE2_OFFSET_VALUE);
         }
 
         // PARAM_TYPE_PARAM_INT_INT
         private int GetType3Index0(byte[] data, int pos)
         {
-            return (int)Utility.byte2long(data, pos + Constants.PARAMINFO_TYPE3_OFFSET_INDEX0);
+            return Utility.byte2long(data, pos + Constants.PARAMINFO_TYPE3_OFFSET_INDEX0);
         }
         private int GetType3Index1(byte[] data, int pos)
         {
-            return (int)Utility.byte2long(data, pos + Constants.PARAMINFO_TYPE3_OFFSET_INDEX1);
+            return Utility.byte2long(data, pos + Constants.PARAMINFO_TYPE3_OFFSET_INDEX1);
         }
         private int GetType3Value(byte[] data, int pos)
         {
-            return (int)Utility.byte2long(data, pos + Constants.PARAMINFO_TYPE3_OFFSET_VALUE);
+            return Utility.byte2long(data, pos + Constants.PARAMINFO_TYPE3_OFFSET_VALUE);
         }
 
 
