@@ -2844,7 +2844,7 @@ namespace WelvaRix
         {
             bool errInt = false;
             int agingTime = Utility.str2int(match.Groups["PARAM"].Value, ref errInt);
-            return agingTime > 400;
+            return agingTime > Constants.MAC_ADDRESS_TABLE_AGEING_TIME;
         }
         
         /// <summary>

@@ -974,7 +974,7 @@ namespace WelvaRix
                 {
                     if ((port >= Constants.PORT_NUM_MIN) && (port <= Constants.PORT_NUM_MAX))
                     {
-                        this.SetMirroringSrcRx(port, 0);
+                        this.SetMirroringSrcRx(port, Constants.MODE_OFF);
                     }
                 }
 
@@ -988,7 +988,7 @@ namespace WelvaRix
                 {
                     if ((port >= Constants.PORT_NUM_MIN) && (port <= Constants.PORT_NUM_MAX))
                     {
-                        this.SetMirroringSrcTx(port, 0);
+                        this.SetMirroringSrcTx(port, Constants.MODE_OFF);
                     }
                 }
 
