@@ -2334,9 +2334,8 @@ namespace WelvaRix
         /// <param name="outputErr"> 要修正表示の有無(置き換えで影響が出てしまう場合) </param>
         /// <param name="level"> 要修正表示の危険度区分 </param>
         /// <param name="type"> 置換理由表示(要修正一覧表示用) </param>
-        private List<DebugLog> ReplaceCommand(string oldCmd, string newCmd, bool outputErr = false, ErrorInfo.LEVEL level = ErrorInfo.LEVEL.ERROR, ErrorInfo.TYPE type = ErrorInfo.TYPE.ERROR_PASSWORD, Conditional cond = null)
+        private void ReplaceCommand(string oldCmd, string newCmd, bool outputErr = false, ErrorInfo.LEVEL level = ErrorInfo.LEVEL.ERROR, ErrorInfo.TYPE type = ErrorInfo.TYPE.ERROR_PASSWORD, Conditional cond = null)
         {
-            List<DebugLog> debValue = new List<DebugLog>();
             Regex reg = new Regex(@"^[ ]*" + oldCmd);
 
             for (int i = 0; i < myConfigList.Count; i++)
@@ -2372,7 +2371,6 @@ namespace WelvaRix
                     }
                 }
             }
-            return debValue;
         }
 
         /// <summary>

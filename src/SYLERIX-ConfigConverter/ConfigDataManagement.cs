@@ -2087,15 +2087,13 @@ namespace WelvaRix
 
                     // Port
                     List<string> portConf = new List<string>();
-                    int? tmp;
                     for (i = 0; i < Constants.PORT_NUM_MAX; i++)
                     {
                         bool isOutput = false;
                         portConf.Clear();
                         if (myInterfacePort[i] != null)
                         {
-                            tmp = myInterfacePort[i].myPortSpeed;
-                            if (tmp != null)
+                            if (myInterfacePort[i].myPortSpeed != null)
                             {
                                 switch (myInterfacePort[i].myPortSpeed)
                                 {
@@ -2142,8 +2140,7 @@ namespace WelvaRix
                                 {
                                     portConf.Add(string.Format(" switchport mode access"));
                                     isOutput = true;
-                                    tmp = myInterfacePort[i].myVlanAccess;
-                                    if (tmp != null)
+                                    if (myInterfacePort[i].myVlanAccess != null)
                                     {
                                         int ID = (int)myInterfacePort[i].myVlanAccess;
                                         if (myVlanId[ID] != 1) // そもそもポートモードはnativeモードで動作させるのでvlan-idが1だと機能させない
@@ -2196,8 +2193,7 @@ namespace WelvaRix
                                             portConf.Add(string.Format(" switchport trunk allowed vlan add {0}", trunk[j]));
                                         }
                                     }
-                                    tmp = myInterfacePort[i].myVlanAccess;
-                                    int ID = (tmp != null) ? (int)myInterfacePort[i].myVlanAccess : 0;
+                                    int ID = (myInterfacePort[i].myVlanAccess != null) ? (int)myInterfacePort[i].myVlanAccess : 0;
                                     if (myVlanId[ID] != 1)
                                     {
                                         portConf.Add(string.Format(" switchport trunk native vlan {0}", myVlanId[ID]));
@@ -2207,8 +2203,7 @@ namespace WelvaRix
                             else
                             {
                                 portConf.Add(string.Format(" switchport mode access"));
-                                tmp = myInterfacePort[i].myVlanAccess;
-                                if (tmp != null)
+                                if (myInterfacePort[i].myVlanAccess != null)
                                 {
                                     int ID = (int)myInterfacePort[i].myVlanAccess;
                                     if (myVlanId[ID] != 1)
