@@ -601,7 +601,7 @@ namespace WelvaRix
             ConvertSnmpServerCommunity();
 
             // 23. no mdix auto
-            ConvertnoNoMdixAuto();
+            ConvertNoMdixAuto();
 
             // 24. power efficient-ethernet auto
             ConvertPowerEfficientEthernetAuto();
@@ -987,7 +987,7 @@ namespace WelvaRix
         /// <summary>
         /// 23. no mdix auto
         /// </summary>
-        private void ConvertnoNoMdixAuto()
+        private void ConvertNoMdixAuto()
         {
             ReplaceCommand(@"no mdix auto", "mdix auto disable", false, ErrorInfo.LEVEL.ERROR, ErrorInfo.TYPE.ERROR_PASSWORD);
         }
