@@ -2084,7 +2084,7 @@ namespace WelvaRix
         /// <returns></returns>
         private string LogicalIfGetLowerConfig(LogicalIf.TYPE type, int ifNum, string cmd)
         {
-            int intfaceFlag = 0;
+            int geNum = 0;
 
             // それぞれ数字の乗った設定値検索正規表現
             Regex intface = new Regex(@"^[ ]*interface ge(?<GENUM>\d+)");    // interface geXを探す
@@ -2100,19 +2100,19 @@ namespace WelvaRix
                 if (intfaceMatch.Success)                           // interfaceはgeXしかないが、一応
                 {
                     // 物理IFを取得
-                    intfaceFlag = int.Parse(intfaceMatch.Groups["GENUM"].Value);
+                    geNum = int.Parse(intfaceMatch.Groups["GENUM"].Value);
                 }
                 else if (qosCosMatch.Success)
                 {
                     // 残して良いかのチェック
-                    if (LogicalIfCheckLanIf(type, ifNum, intfaceFlag))
+                    if (LogicalIfCheckLanIf(type, ifNum, geNum))
                     {
                         return myConfigList[i].command;
                     }
                 }
                 else if (endInterfaceMatch.Success)                 // qos masterより早くinterfaceの終わり!を見つけてしまったら
                 {
-                    intfaceFlag = 0; // 何もない状態にする
+                    geNum = 0; // 何もない状態にする
                 }
             }
 
@@ -2129,7 +2129,7 @@ namespace WelvaRix
         private string LogicalIfGetLowerConfigExistDefault(LogicalIf.TYPE type, int ifNum, string cmd)
         {
             bool findIt = false;    // サブコマンドが見つかったかどうか(default対応)
-            int intfaceFlag = 0;
+            int geNum = 0;
 
             // それぞれ数字の乗った設定値検索正規表現
             Regex intface = new Regex(@"^[ ]*interface ge(?<GENUM>\d+)");    // interface geXを探す
@@ -2145,8 +2145,8 @@ namespace WelvaRix
                 if (intfaceMatch.Success)                           // interfaceはgeXしかないが、一応
                 {
                     // 物理IFを取得
-                    intfaceFlag = int.Parse(intfaceMatch.Groups["GENUM"].Value);
-                    if (LogicalIfCheckLanIf(type, ifNum, intfaceFlag))
+                    geNum = int.Parse(intfaceMatch.Groups["GENUM"].Value);
+                    if (LogicalIfCheckLanIf(type, ifNum, geNum))
                     {
                         findIt = true;
                     } 
@@ -2179,7 +2179,7 @@ namespace WelvaRix
         /// <param name="cmd"> 探したいコマンド文字列(正規変換式書きません) </param>
         private void LogicalIfDeleteCommand(LogicalIf.TYPE type, int ifNum, string cmd)
         {
-            int intfaceFlag = 0;
+            int geNum = 0;
 
             // それぞれ数字の乗った設定値検索正規表現
             Regex intface = new Regex(@"^[ ]*interface ge(?<GENUM>\d+)");    // interface geXを探す
@@ -2195,12 +2195,12 @@ namespace WelvaRix
                 if (intfaceMatch.Success)                           // interfaceはgeXしかないが、一応
                 {
                     // 物理IFを取得
-                    intfaceFlag = int.Parse(intfaceMatch.Groups["GENUM"].Value);
+                    geNum = int.Parse(intfaceMatch.Groups["GENUM"].Value);
                 }
                 else if (qosCosMatch.Success)
                 {
                     // 削除していいかのチェック
-                    if (LogicalIfCheckLanIf(type, ifNum, intfaceFlag))
+                    if (LogicalIfCheckLanIf(type, ifNum, geNum))
                     {
                         SetDebugLog(DebugLog.TYPE.DELETE, myConfigList[i].line, myConfigList[i].command, null);
                         myConfigList.RemoveAt(i);
@@ -2209,7 +2209,7 @@ namespace WelvaRix
                 }
                 else if (endInterfaceMatch.Success)                 // qos masterより早くinterfaceの終わり!を見つけてしまったら
                 {
-                    intfaceFlag = 0; // 何もない状態にする
+                    geNum = 0; // 何もない状態にする
                 }
             }
         }
@@ -2222,7 +2222,7 @@ namespace WelvaRix
         /// <param name="cmd">追記するコマンド</param>
         private void LogicalIfAddCommandLanIf(LogicalIf.TYPE type, int ifNum, string cmd)
         {
-            int intfaceFlag = 0;
+            int geNum = 0;
 
             // それぞれ数字の乗った設定値検索正規表現
             Regex intface = new Regex(@"^[ ]*interface ge(?<GENUM>\d+)");    // interface geXを探す
@@ -2236,12 +2236,12 @@ namespace WelvaRix
                 if (intfaceMatch.Success)                           // interfaceはgeXしかないが、一応
                 {
                     // 物理IFを取得
-                    intfaceFlag = int.Parse(intfaceMatch.Groups["GENUM"].Value);
+                    geNum = int.Parse(intfaceMatch.Groups["GENUM"].Value);
                 }
                 else if(endInterfaceMatch.Success)
                 {
                     // SA/PO専用のGE番号だった場合追記したいコマンドを挿入して終了
-                    if (LogicalIfCheckLanIf(type, ifNum, intfaceFlag))
+                    if (LogicalIfCheckLanIf(type, ifNum, geNum))
                     {
                         Config config = new Config();
                         config.line = 0;
@@ -2249,7 +2249,7 @@ namespace WelvaRix
                         SetDebugLog(DebugLog.TYPE.ADD, 0, null, cmd);
                         myConfigList.Insert(i, config);
                         i++;
-                        intfaceFlag = 0; // 何もない状態にする
+                        geNum = 0; // 何もない状態にする
                     }
                 }
             }
