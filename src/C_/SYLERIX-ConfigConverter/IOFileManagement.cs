@@ -267,7 +267,7 @@ namespace WelvaRix {
                         if (informationSize == Constants.SLAVE_INFORMATION_SIZE_ROUTE_VER1) {
                             // Ver.1
                             for (i = 0; i < Constants.SLAVE_INFORMATION_SIZE_ROUTE_VER1; i++) {
-                                port = GetRoutePort(data, routePos); ;
+                                port = GetRoutePort(data, routePos);
                                 if (i == 0) {
                                     if (port != 0) {
                                         outfile = outfile + String.Format(@"port1.{0}", port);
