@@ -142,7 +142,7 @@ namespace WelvaRix
             }
 
             public int? myPortSpeed { get; set; }
-            public bool? myPortUse { get; set; }
+            public bool? myPortShutdown { get; set; }
             public bool? myPortAutoCrossover { get; set; }
             public bool? myPortFlowControl { get; set; }
             public bool? myPortBlockingControlPacket { get; set; }
@@ -280,7 +280,7 @@ namespace WelvaRix
             if ((enable == Constants.MODE_OFF) || (enable == Constants.MODE_ON))
             {
                 port -= 1;
-                myInterfacePort[port].myPortUse = ((enable == Constants.MODE_OFF) ? true : false);
+                myInterfacePort[port].myPortShutdown = ((enable == Constants.MODE_OFF) ? true : false);
             }
         }
 
@@ -1552,7 +1552,7 @@ namespace WelvaRix
                             myInterfacePort[val].myPortSpeed = null;
                             break;
                         case Constants.PORT_ONOFF_FUNCTION.PORT_USE:
-                            myInterfacePort[val].myPortUse = null;
+                            myInterfacePort[val].myPortShutdown = null;
                             break;
                         case Constants.PORT_ONOFF_FUNCTION.PORT_AUTO_CORSSOVER:
                             myInterfacePort[val].myPortAutoCrossover = null;
@@ -2333,9 +2333,9 @@ namespace WelvaRix
                             }
                             
 
-                            if (myInterfacePort[i].myPortUse != null)
+                            if (myInterfacePort[i].myPortShutdown != null)
                             {
-                                val = (myInterfacePort[i].myPortUse == false) ? "no shutdown" : "shutdown";
+                                val = (myInterfacePort[i].myPortShutdown == false) ? "no shutdown" : "shutdown";
                                 portConf.Add(string.Format(" {0}", val));
                                 isOutput = true;
                             }
