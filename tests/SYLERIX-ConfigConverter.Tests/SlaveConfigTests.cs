@@ -201,6 +201,8 @@ namespace WelvaRix.Tests {
                 ["0:Error(Incorrect File Identifer)"] = Bytes(Encoding.ASCII.GetBytes("XXXX"), new byte[12]),
                 ["20:Error(Incorrect File Identifer)"] = Archive(Bytes(Encoding.ASCII.GetBytes("ABCD"), new byte[4])),
                 ["20:Error(Slave Size Over)"] = Archive(slave).Take(16 + 4 + slave.Length - 1).ToArray(),
+                // information that runs past the end of its entry, though not of the file
+                ["38:Error(Slave Infomation Size Over)"] = Archive(slave.Take(24).ToArray(), Bytes(Encoding.ASCII.GetBytes("L2CF"), new byte[4])),
                 ["16:Error(Incorrect Slave Kind)"] = L2ms(0, 2, 0, new byte[8], PortUse(1, 1)),
                 ["18:Error(Incorrect MAC Address Size)"] = L2ms(0, 0, 0, new byte[4], PortUse(1, 1)),
                 ["18:Error(Incorrect Route Size)"] = L2ms(0, 0, 1, new byte[6], PortUse(1, 1)),

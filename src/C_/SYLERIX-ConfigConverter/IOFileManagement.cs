@@ -240,7 +240,7 @@ namespace WelvaRix {
                 if (myErrMessage == null) {
                     specifyMethod = GetSlaveInformationMethod(data, pos);
                     informationSize = GetSlaveInformationSize(data, pos);
-                    if ((pos + informationSize) > data.Length) {
+                    if ((pos + Constants.SLAVE_INFORMATION_HEADER_SIZE + informationSize) > last) {
                         myErrMessage = Properties.Resources.MessageFailedConvertFile;
                         myErrLog = String.Format("{0}:{1}", (pos + 2), "Error(Slave Infomation Size Over)");    // for Debug
                     }
