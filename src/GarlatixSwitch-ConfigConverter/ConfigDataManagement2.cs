@@ -1245,7 +1245,7 @@ namespace WelvaRix
         /// </summary>
         private void ConvertNoMldSnooping()
         {
-            ReplaceCommand("no mld snooping", "ipv6 mld snooping disable", false, ErrorInfo.LEVEL.ERROR, ErrorInfo.TYPE.ERROR_PASSWORD);
+            ReplaceCommand(@"no mld snooping$", "ipv6 mld snooping disable", false, ErrorInfo.LEVEL.ERROR, ErrorInfo.TYPE.ERROR_PASSWORD);
         }
 
         /// <summary>
@@ -2754,7 +2754,9 @@ namespace WelvaRix
                     if (i > 0 && emptyLine.Match(myConfigList[i - 1].command).Success)
                     {
                         myConfigList.RemoveAt(i - 1);
+                        i--;
                     }
+                    i--;
                 }
             }
 

@@ -19,6 +19,7 @@ namespace WelvaRix.Tests {
             String input = Write("config.txt",
                 "!",
                 "! Last Modified: 10:00:00 JST Mon Jan 01 2024",
+                "! Default Configuration",
                 "!",
                 "password secret",
                 "!",
@@ -30,6 +31,8 @@ namespace WelvaRix.Tests {
                 "interface vlan0.1",
                 " ip address 192.168.100.240/24",
                 "!",
+                "no mld snooping",
+                "no mld snooping fast-leave",
                 "end");
             String printed;
 
@@ -39,9 +42,10 @@ namespace WelvaRix.Tests {
             Assert.Equal("!", config[0]);
             Assert.Matches(@"^!  Last Modified: \d\d:\d\d:\d\d (JST|UTC) \w{3} \w{3} \d\d \d{4}$", config[1]);
             Assert.Equal(new[] { "!", "telnet-server enable", "!", "interface port1.1", " mirror interface port1.2 direction both", "!",
-                "interface vlan1", " ip address 192.168.100.240/24", "!", "end" }, config.Skip(2));
-            Assert.Equal(new[] { "[ERROR] (Line:4) password secret : " + Resources.MessageErrorInfoPassword }, File.ReadAllLines(PathOf("info.txt")));
-            Assert.Contains("[CHANGE] (Line:8) interface ge1 -> interface port1.1", File.ReadAllLines(PathOf("info_debug.txt")));
+                "interface vlan1", " ip address 192.168.100.240/24", "!",
+                "ipv6 mld snooping disable", "no mld snooping fast-leave", "end" }, config.Skip(2));
+            Assert.Equal(new[] { "[ERROR] (Line:5) password secret : " + Resources.MessageErrorInfoPassword }, File.ReadAllLines(PathOf("info.txt")));
+            Assert.Contains("[CHANGE] (Line:9) interface ge1 -> interface port1.1", File.ReadAllLines(PathOf("info_debug.txt")));
         }
 
         [Fact]
