@@ -87,7 +87,7 @@ namespace WelvaRix {
                 }
                 else {
                     PrintErrInfo(infoFile);
-                    if (debugMode == true) {
+                    if (debugMode == true && infoFile != null) {
                         String path = Path.GetDirectoryName(infoFile);
                         String header = Path.GetFileNameWithoutExtension(infoFile);
                         String ext = Path.GetExtension(infoFile);
